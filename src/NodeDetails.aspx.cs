@@ -1,0 +1,602 @@
+public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+    protected virtual System.Web.UI.WebControls.Label ErrorDisplay_Label { get; set; }
+    protected virtual Syncfusion.Web.UI.WebControls.Tools.TabStrip TabStrip1 { get; set; }
+    protected virtual System.Web.UI.WebControls.RadioButton WTR_RadioButton { get; set; }
+    protected virtual System.Web.UI.WebControls.DropDownList WTRType_DropDownList { get; set; }
+    protected virtual System.Web.UI.WebControls.DropDownList DeviceDetail_DropDownList { get; set; }
+    protected virtual System.Web.UI.WebControls.Panel Panel2 { get; set; }
+    protected virtual System.Web.UI.WebControls.RadioButton WGR_RadioButton { get; set; }
+    protected virtual System.Web.UI.WebControls.Panel Panel4 { get; set; }
+    protected virtual System.Web.UI.WebControls.RadioButton UPS_RadioButton { get; set; }
+    protected virtual System.Web.UI.WebControls.Panel Panel5 { get; set; }
+    protected virtual System.Web.UI.WebControls.TextBox WSTMDeviceID_TextBox { get; set; }
+    protected virtual System.Web.UI.WebControls.DropDownList WSTMAlarmProfile_DropDownList { get; set; }
+    protected virtual System.Web.UI.WebControls.Button WSTMAlarmProfileNew_Button {
+        get {
+            System.Web.UI.WebControls.Button result = this._WSTMAlarmProfileNew_Button;
+            return result;
+        }
+        // Synchronized locks on the page instance for the whole setter, so the detach, assign and
+        // attach steps are never interleaved.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            // A new delegate to the same instance method equals the one attached earlier, so -=
+            // detaches it. Reassigning the control therefore never leaves the click handler
+            // attached twice.
+            System.EventHandler handler = new System.EventHandler(this.WSTMAlarmProfileNew_Button_Click);
+            // On the first assignment the backing field is null, so nothing is detached.
+            if ((this._WSTMAlarmProfileNew_Button != null)) {
+                this._WSTMAlarmProfileNew_Button.Click -= handler;
+            }
+            this._WSTMAlarmProfileNew_Button = value;
+            // A null value only detaches and leaves no handler attached.
+            if ((this._WSTMAlarmProfileNew_Button != null)) {
+                this._WSTMAlarmProfileNew_Button.Click += handler;
+            }
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Button WSTMAlarmProfileDelete_Button {
+        get {
+            System.Web.UI.WebControls.Button result = this._WSTMAlarmProfileDelete_Button;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            // Same rewiring as for the new profile button: the old control loses the delete
+            // handler before the new one gains it.
+            System.EventHandler handler = new System.EventHandler(this.WSTMAlarmProfileDelete_Button_Click);
+            if ((this._WSTMAlarmProfileDelete_Button != null)) {
+                this._WSTMAlarmProfileDelete_Button.Click -= handler;
+            }
+            this._WSTMAlarmProfileDelete_Button = value;
+            if ((this._WSTMAlarmProfileDelete_Button != null)) {
+                this._WSTMAlarmProfileDelete_Button.Click += handler;
+            }
+        }
+    }
+    protected virtual System.Web.UI.WebControls.DropDownList WSTMExcursionLimit_DropDownList {
+        get {
+            System.Web.UI.WebControls.DropDownList result = this._WSTMExcursionLimit_DropDownList;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._WSTMExcursionLimit_DropDownList = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image1 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image1;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image1 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label37 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label37;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label37 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label38 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label38;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label38 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.TextBox WSTMInletMinGoodTemp_TextBox {
+        get {
+            System.Web.UI.WebControls.TextBox result = this._WSTMInletMinGoodTemp_TextBox;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._WSTMInletMinGoodTemp_TextBox = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image2 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image2;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image2 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label39 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label39;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label39 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label40 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label40;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label40 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.TextBox WSTMInletMaxOOSTemp_TextBox {
+        get {
+            System.Web.UI.WebControls.TextBox result = this._WSTMInletMaxOOSTemp_TextBox;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._WSTMInletMaxOOSTemp_TextBox = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label41 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label41;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label41 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image3 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image3;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image3 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label56 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label56;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label56 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Panel InletTempLimits_Panel {
+        get {
+            System.Web.UI.WebControls.Panel result = this._InletTempLimits_Panel;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._InletTempLimits_Panel = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label42 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label42;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label42 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.TextBox WSTMOutletMaxLeakingTemp_TextBox {
+        get {
+            System.Web.UI.WebControls.TextBox result = this._WSTMOutletMaxLeakingTemp_TextBox;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._WSTMOutletMaxLeakingTemp_TextBox = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label43 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label43;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label43 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image8 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image8;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image8 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label44 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label44;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label44 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.TextBox WSTMOutletMaxGoodTemp_TextBox {
+        get {
+            System.Web.UI.WebControls.TextBox result = this._WSTMOutletMaxGoodTemp_TextBox;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._WSTMOutletMaxGoodTemp_TextBox = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label45 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label45;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label45 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.TextBox WSTMOutletMaxOOSTemp_TextBox {
+        get {
+            System.Web.UI.WebControls.TextBox result = this._WSTMOutletMaxOOSTemp_TextBox;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._WSTMOutletMaxOOSTemp_TextBox = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image5 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image5;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image5 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label46 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label46;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label46 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image6 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image6;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image6 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label47 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label47;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label47 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label48 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label48;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label48 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Image Image7 {
+        get {
+            System.Web.UI.WebControls.Image result = this._Image7;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Image7 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Label Label57 {
+        get {
+            System.Web.UI.WebControls.Label result = this._Label57;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Label57 = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Panel OutletTempLimits_Panel {
+        get {
+            System.Web.UI.WebControls.Panel result = this._OutletTempLimits_Panel;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._OutletTempLimits_Panel = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Panel TrapAlarmProfile_Panel {
+        get {
+            System.Web.UI.WebControls.Panel result = this._TrapAlarmProfile_Panel;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._TrapAlarmProfile_Panel = value;
+        }
+    }
+    protected virtual System.Web.UI.WebControls.Panel Panel7 {
+        get {
+            System.Web.UI.WebControls.Panel result = this._Panel7;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._Panel7 = value;
+        }
+    }
+    protected virtual Syncfusion.Web.UI.WebControls.Tools.PageView MultiPage1_page2 {
+        get {
+            Syncfusion.Web.UI.WebControls.Tools.PageView result = this._MultiPage1_page2;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._MultiPage1_page2 = value;
+        }
+    }
+    protected virtual Syncfusion.Web.UI.WebControls.Tools.MultiPage MultiPage1 {
+        get {
+            Syncfusion.Web.UI.WebControls.Tools.MultiPage result = this._MultiPage1;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._MultiPage1 = value;
+        }
+    }
+    protected virtual System.Web.UI.HtmlControls.HtmlForm form1 {
+        get {
+            System.Web.UI.HtmlControls.HtmlForm result = this._form1;
+            return result;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        set {
+            this._form1 = value;
+        }
+    }
+    /// <summary>
+    /// This casts the request's profile to DefaultProfile and throws InvalidCastException if the
+    /// configured profile type is different.
+    /// </summary>
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            System.Web.Profile.DefaultProfile result = ((System.Web.Profile.DefaultProfile)(Context.Profile));
+            return result;
+        }
+    }
+    /// <summary>
+    /// This casts to the compiled global application class of this site.
+    /// </summary>
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            ASP.global_asax result = ((ASP.global_asax)(Context.ApplicationInstance));
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// The decimal constructor takes the low, mid and high 32-bit words, the sign and the scale.
+    /// 1035 at scale 2 is 10.35.
+    /// </summary>
+    private static readonly decimal WTR_10V = new decimal(1035, 0, 0, false, ((byte)(2)));
+
+    /// <summary>
+    /// 516 at scale 2 is 5.16.
+    /// </summary>
+    private static readonly decimal WTR_5V = new decimal(516, 0, 0, false, ((byte)(2)));
+
+    /// <summary>
+    /// 2064 at scale 2 is 20.64.
+    /// </summary>
+    private static readonly decimal WTR_20mA = new decimal(2064, 0, 0, false, ((byte)(2)));
+
+    /// <summary>
+    /// 416 at scale 2 is 4.16.
+    /// </summary>
+    private static readonly decimal WTR_OPT1_2 = new decimal(416, 0, 0, false, ((byte)(2)));
+
+    /// <summary>
+    /// Page setup runs only on the first request. Postbacks skip the branch and rely on the control
+    /// state the framework restores, but the alarm profile check after the branch runs on every
+    /// request.
+    /// </summary>
+    protected void Page_Load(object sender, System.EventArgs e) {
+        try {
+            string deviceDetail;
+            string deviceList = "";
+            deviceDetail = "";
+            if (!this.Page.IsPostBack) {
+                if ((Request.QueryString["DeviceDetail"] != null)) {
+                    deviceDetail = Request.QueryString["DeviceDetail"];
+                }
+                // CompareString with false as the third argument is case-sensitive, so "wgr" in
+                // the query string matches no branch. A missing DeviceDetail stays "" and also
+                // matches none, which leaves every panel and tab caption as declared in the
+                // markup.
+                if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WGR", false) == 0)) {
+                    this.Panel5.Visible = false;
+                    this.Panel2.Visible = false;
+                    // Items[0] is the device tab, whose caption is renamed per device type.
+                    // Items[1] is the WSTM tab.
+                    Syncfusion.Web.UI.WebControls.Tools.TabStripItem wgrTab = this.TabStrip1.Items[0];
+                    wgrTab.Text = "WGR";
+                }
+                else {
+                    if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WTR", false) == 0)) {
+                        // The pixel offsets move Panel2 up to fill the space left by the panels
+                        // this branch hides. 274px is used when one panel sits above it, and 340px
+                        // when Panel4 also stays visible.
+                        this.Panel2.Style["top"] = "274px";
+                        this.Panel4.Visible = false;
+                        this.Panel5.Visible = false;
+                        Syncfusion.Web.UI.WebControls.Tools.TabStripItem wtrTab = this.TabStrip1.Items[0];
+                        wtrTab.Text = "WTR";
+                        // The detail list is cut down to the single entry that fits this device
+                        // type.
+                        this.DeviceDetail_DropDownList.Items.Clear();
+                        this.DeviceDetail_DropDownList.Items.Add("WTR");
+                    }
+                    else {
+                        if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WGR/WTR", false) == 0)) {
+                            this.Panel2.Style["top"] = "340px";
+                            this.Panel5.Visible = false;
+                            Syncfusion.Web.UI.WebControls.Tools.TabStripItem combinedTab = this.TabStrip1.Items[0];
+                            combinedTab.Text = "WGR/WTR";
+                            this.DeviceDetail_DropDownList.Items.Clear();
+                            this.DeviceDetail_DropDownList.Items.Add("WTR");
+                            // Only the combined WGR/WTR type turns on the WTR type choice.
+                            this.WTRType_DropDownList.Enabled = true;
+                        }
+                        else {
+                            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WFM", false) == 0)) {
+                                this.Panel2.Style["top"] = "274px";
+                                this.Panel4.Visible = false;
+                                this.Panel5.Visible = false;
+                                Syncfusion.Web.UI.WebControls.Tools.TabStripItem wfmTab = this.TabStrip1.Items[0];
+                                wfmTab.Text = "WFM";
+                                this.DeviceDetail_DropDownList.Items.Clear();
+                                this.DeviceDetail_DropDownList.Items.Add("WFM");
+                                // WFM reuses the WTR input controls, so the WTR radio button is
+                                // checked and those inputs are turned on.
+                                this.WTR_RadioButton.Checked = true;
+                                this.EnableWTR(true);
+                            }
+                            else {
+                                // The non-short-circuit | evaluates both comparisons. UPS and WBC
+                                // share one layout and both captions read "WBM".
+                                if (((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "UPS", false) == 0) 
+                                            | (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WBC", false) == 0))) {
+                                    this.Panel5.Style["top"] = "274px";
+                                    this.Panel4.Visible = false;
+                                    this.Panel2.Visible = false;
+                                    Syncfusion.Web.UI.WebControls.Tools.TabStripItem wbmTab = this.TabStrip1.Items[0];
+                                    wbmTab.Text = "WBM";
+                                    // The three radio buttons are set explicitly so that only UPS
+                                    // is checked, whatever the markup default is.
+                                    this.UPS_RadioButton.Checked = true;
+                                    this.WGR_RadioButton.Checked = false;
+                                    this.WTR_RadioButton.Checked = false;
+                                    this.EnableUPS(true);
+                                }
+                            }
+                        }
+                    }
+                }
+                // The WSTM tab is selected on its own only when the installed device list names
+                // WSTM and the request asks for WSTM. The & evaluates both sides, so the device
+                // list is searched on every first request.
+                deviceList = this.globalObject.GetDeviceList();
+                if ((deviceList.Contains("WSTM") 
+                            & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WSTM", false) == 0))) {
+                    Syncfusion.Web.UI.WebControls.Tools.TabStripItem wstmTab = this.TabStrip1.Items[1];
+                    this.TabStrip1.SelectedItem = wstmTab;
+                    // The device tab is hidden, so only the WSTM tab shows.
+                    this.TabStrip1.Items[0].Visible = false;
+                }
+                else {
+                    // With no DeviceDetail, both tabs stay visible and the device tab is selected.
+                    if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "", false) == 0)) {
+                        Syncfusion.Web.UI.WebControls.Tools.TabStripItem firstTab = this.TabStrip1.Items[0];
+                        this.TabStrip1.SelectedItem = firstTab;
+                    }
+                    else {
+                        // This test excludes WSTM requests made when the device list lacks WSTM.
+                        // Those requests keep both tabs and the default selection, yet the load
+                        // step below still takes the WSTM path.
+                        if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WSTM", false) != 0)) {
+                            Syncfusion.Web.UI.WebControls.Tools.TabStripItem deviceTab = this.TabStrip1.Items[0];
+                            this.TabStrip1.SelectedItem = deviceTab;
+                            this.TabStrip1.Items[1].Visible = false;
+                        }
+                    }
+                }
+                // A missing NodeID compares as "" under CompareString and does not hit this guard.
+                // Only a literal "0" stops the load.
+                if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Request.QueryString["NodeID"], "0", false) == 0)) {
+                    this.ErrorDisplay_Label.Text = "Invalid NodeID - 0";
+                    // Returning here skips the clearing at the end of the method, so the invalid
+                    // NodeID message stays on screen.
+                    return ;
+                }
+                // The choice of loader depends only on DeviceDetail, not on the device list check
+                // above.
+                if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WSTM", false) == 0)) {
+                    this.UpdateWSTMDevice();
+                }
+                else {
+                    this.UpdateNode();
+                }
+            }
+            // The error label is cleared on every request, including postbacks, so a message shows
+            // for only one round trip.
+            this.ErrorDisplay_Label.Text = "";
+            // An empty device ID box means no WSTM device is loaded, and the usage check is
+            // skipped.
+            if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(this.WSTMDeviceID_TextBox.Text, "", false) != 0)) {
+                // ToInteger throws on a non-numeric value or an empty selection. The catch below
+                // logs that and shows the standard error message.
+                int alarmProfileId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMAlarmProfile_DropDownList.SelectedValue);
+                int deviceId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMDeviceID_TextBox.Text);
+                // Profile 1 never gets the confirmation prompt, even when other devices share it.
+                if ((this.IsAlarmProfileUsedByDevice(alarmProfileId, deviceId) 
+                            && (alarmProfileId != 1))) {
+                    // The returned confirm value decides the postback. Cancel returns false and
+                    // stops the server click from firing.
+                    this.WSTMAlarmProfileDelete_Button.Attributes.Add("onclick", "javascript:return confirm(\'This Alarm Profile is used by other devices, Are you sure, you" +
+                            " want to delete the Profile?\')");
+                }
+            }
+        }
+        catch (System.Exception caught) {
+            // SetProjectError records the exception in the Visual Basic Err object.
+            // ClearProjectError below resets it once the error has been logged and shown.
+            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(caught);
+            System.Exception ex = caught;
+            this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
+            // The user sees the generic message from globalObject, not the exception text, which
+            // goes only to the log.
+            this.ErrorDisplay_Label.Text = this.globalObject.Error_Message;
+            Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
+        }
+    }
+}
