@@ -1,4 +1,45 @@
 public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
+    // The module name under which the page's errors are logged.
+    private const string ModuleName = "NodeDetails";
+    // The shared settings and log.
+    private GlobalObject globalObject = new GlobalObject();
+    // The backing fields of the control properties below.
+    private System.Web.UI.WebControls.Button _WSTMAlarmProfileNew_Button;
+    private System.Web.UI.WebControls.Button _WSTMAlarmProfileDelete_Button;
+    private System.Web.UI.WebControls.DropDownList _WSTMExcursionLimit_DropDownList;
+    private System.Web.UI.WebControls.Image _Image1;
+    private System.Web.UI.WebControls.Label _Label37;
+    private System.Web.UI.WebControls.Label _Label38;
+    private System.Web.UI.WebControls.TextBox _WSTMInletMinGoodTemp_TextBox;
+    private System.Web.UI.WebControls.Image _Image2;
+    private System.Web.UI.WebControls.Label _Label39;
+    private System.Web.UI.WebControls.Label _Label40;
+    private System.Web.UI.WebControls.TextBox _WSTMInletMaxOOSTemp_TextBox;
+    private System.Web.UI.WebControls.Label _Label41;
+    private System.Web.UI.WebControls.Image _Image3;
+    private System.Web.UI.WebControls.Label _Label56;
+    private System.Web.UI.WebControls.Panel _InletTempLimits_Panel;
+    private System.Web.UI.WebControls.Label _Label42;
+    private System.Web.UI.WebControls.TextBox _WSTMOutletMaxLeakingTemp_TextBox;
+    private System.Web.UI.WebControls.Label _Label43;
+    private System.Web.UI.WebControls.Image _Image8;
+    private System.Web.UI.WebControls.Label _Label44;
+    private System.Web.UI.WebControls.TextBox _WSTMOutletMaxGoodTemp_TextBox;
+    private System.Web.UI.WebControls.Label _Label45;
+    private System.Web.UI.WebControls.TextBox _WSTMOutletMaxOOSTemp_TextBox;
+    private System.Web.UI.WebControls.Image _Image5;
+    private System.Web.UI.WebControls.Label _Label46;
+    private System.Web.UI.WebControls.Image _Image6;
+    private System.Web.UI.WebControls.Label _Label47;
+    private System.Web.UI.WebControls.Label _Label48;
+    private System.Web.UI.WebControls.Image _Image7;
+    private System.Web.UI.WebControls.Label _Label57;
+    private System.Web.UI.WebControls.Panel _OutletTempLimits_Panel;
+    private System.Web.UI.WebControls.Panel _TrapAlarmProfile_Panel;
+    private System.Web.UI.WebControls.Panel _Panel7;
+    private Syncfusion.Web.UI.WebControls.Tools.PageView _MultiPage1_page2;
+    private Syncfusion.Web.UI.WebControls.Tools.MultiPage _MultiPage1;
+    private System.Web.UI.HtmlControls.HtmlForm _form1;
     protected virtual System.Web.UI.WebControls.Label ErrorDisplay_Label { get; set; }
     protected virtual Syncfusion.Web.UI.WebControls.Tools.TabStrip TabStrip1 { get; set; }
     protected virtual System.Web.UI.WebControls.RadioButton WTR_RadioButton { get; set; }
@@ -595,6 +636,182 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
             this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
             // The user sees the generic message from globalObject, not the exception text, which
             // goes only to the log.
+            this.ErrorDisplay_Label.Text = this.globalObject.Error_Message;
+            Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
+        }
+    }
+
+    /// <summary>
+    /// Opens the site's database, named by the connection string "WGRDatabase" in web.config.
+    /// </summary>
+    private Mono.Data.Sqlite.SqliteConnection OpenConnection() {
+        Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection(System.Configuration.ConfigurationManager.ConnectionStrings["WGRDatabase"].ConnectionString);
+        connection.Open();
+        return connection;
+    }
+
+    /// <summary>
+    /// Shows the node of the NodeID in the query string: the radio button of its input type is
+    /// checked and its inputs turned on, and its WTR type and device detail are selected. A NodeID
+    /// with no row leaves the controls as the markup declares them.
+    /// </summary>
+    private void UpdateNode() {
+        int nodeId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Request.QueryString["NodeID"]);
+        using (Mono.Data.Sqlite.SqliteConnection connection = this.OpenConnection()) {
+            Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("SELECT InputType, DeviceDetail, WTRFullScale FROM Nodes WHERE NodeID = @NodeID", connection);
+            command.Parameters.AddWithValue("@NodeID", nodeId);
+            Mono.Data.Sqlite.SqliteDataReader reader = command.ExecuteReader();
+            if (!reader.Read()) {
+                return ;
+            }
+            string inputType = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["InputType"]);
+            this.WGR_RadioButton.Checked = (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(inputType, "WGR", false) == 0);
+            this.WTR_RadioButton.Checked = (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(inputType, "WTR", false) == 0);
+            this.UPS_RadioButton.Checked = (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(inputType, "UPS", false) == 0);
+            if (this.WTR_RadioButton.Checked) {
+                this.EnableWTR(true);
+            }
+            if (this.UPS_RadioButton.Checked) {
+                this.EnableUPS(true);
+            }
+            // The stored full scale names the WTR type by its constant; the list holds the types in
+            // the order of this array.
+            decimal fullScale = Microsoft.VisualBasic.CompilerServices.Conversions.ToDecimal(reader["WTRFullScale"]);
+            decimal[] wtrTypes = new decimal[] { WTR_10V, WTR_5V, WTR_20mA, WTR_OPT1_2 };
+            for (int index = 0; (index < wtrTypes.Length); index++) {
+                if ((decimal.Compare(fullScale, wtrTypes[index]) == 0)) {
+                    this.WTRType_DropDownList.SelectedIndex = index;
+                }
+            }
+            // The device detail is selected only where the list, as Page_Load cut it down, holds it.
+            string deviceDetail = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["DeviceDetail"]);
+            if ((this.DeviceDetail_DropDownList.Items.FindByValue(deviceDetail) != null)) {
+                this.DeviceDetail_DropDownList.SelectedValue = deviceDetail;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Turns the WTR inputs on or off. The WTR type list stays the WGR/WTR branch's own.
+    /// </summary>
+    private void EnableWTR(bool enable) {
+        this.WTR_RadioButton.Enabled = enable;
+        this.DeviceDetail_DropDownList.Enabled = enable;
+    }
+
+    /// <summary>
+    /// Turns the UPS input on or off.
+    /// </summary>
+    private void EnableUPS(bool enable) {
+        this.UPS_RadioButton.Enabled = enable;
+    }
+
+    /// <summary>
+    /// Shows the WSTM device of the NodeID in the query string: its DeviceID, every alarm profile in
+    /// the list, and its own profile selected with its limits. A node with no WSTM device leaves the
+    /// ID box empty and shows the default profile 1.
+    /// </summary>
+    private void UpdateWSTMDevice() {
+        int nodeId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Request.QueryString["NodeID"]);
+        int alarmProfileId = 1;
+        this.WSTMDeviceID_TextBox.Text = "";
+        using (Mono.Data.Sqlite.SqliteConnection connection = this.OpenConnection()) {
+            Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("SELECT DeviceID, AlarmProfileID FROM WSTMDevices WHERE NodeID = @NodeID", connection);
+            command.Parameters.AddWithValue("@NodeID", nodeId);
+            Mono.Data.Sqlite.SqliteDataReader reader = command.ExecuteReader();
+            if (reader.Read()) {
+                this.WSTMDeviceID_TextBox.Text = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["DeviceID"]);
+                alarmProfileId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(reader["AlarmProfileID"]);
+            }
+            reader.Close();
+            this.WSTMAlarmProfile_DropDownList.Items.Clear();
+            command = new Mono.Data.Sqlite.SqliteCommand("SELECT * FROM AlarmProfiles ORDER BY AlarmProfileID", connection);
+            reader = command.ExecuteReader();
+            while (reader.Read()) {
+                string profileId = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["AlarmProfileID"]);
+                this.WSTMAlarmProfile_DropDownList.Items.Add(profileId);
+                if ((Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(profileId) == alarmProfileId)) {
+                    this.WSTMAlarmProfile_DropDownList.SelectedValue = profileId;
+                    this.WSTMExcursionLimit_DropDownList.SelectedValue = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["ExcursionLimit"]);
+                    this.WSTMInletMinGoodTemp_TextBox.Text = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["InletMinGoodTemp"]);
+                    this.WSTMInletMaxOOSTemp_TextBox.Text = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["InletMaxOOSTemp"]);
+                    this.WSTMOutletMaxLeakingTemp_TextBox.Text = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["OutletMaxLeakingTemp"]);
+                    this.WSTMOutletMaxGoodTemp_TextBox.Text = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["OutletMaxGoodTemp"]);
+                    this.WSTMOutletMaxOOSTemp_TextBox.Text = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(reader["OutletMaxOOSTemp"]);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// True when a device other than deviceId uses the alarm profile.
+    /// </summary>
+    private bool IsAlarmProfileUsedByDevice(int alarmProfileId, int deviceId) {
+        using (Mono.Data.Sqlite.SqliteConnection connection = this.OpenConnection()) {
+            Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("SELECT COUNT(*) FROM WSTMDevices WHERE AlarmProfileID = @AlarmProfileID AND DeviceID <> @DeviceID", connection);
+            command.Parameters.AddWithValue("@AlarmProfileID", alarmProfileId);
+            command.Parameters.AddWithValue("@DeviceID", deviceId);
+            return (Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(command.ExecuteScalar()) > 0);
+        }
+    }
+
+    /// <summary>
+    /// Saves the excursion limit and the five temperature limits on the page as a new alarm profile,
+    /// gives it to the device in the ID box and shows the list again with the new profile selected.
+    /// </summary>
+    protected void WSTMAlarmProfileNew_Button_Click(object sender, System.EventArgs e) {
+        try {
+            using (Mono.Data.Sqlite.SqliteConnection connection = this.OpenConnection()) {
+                // ToInteger and ToDecimal throw on a value that is not a number, before anything is
+                // saved.
+                int deviceId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMDeviceID_TextBox.Text);
+                Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("INSERT INTO AlarmProfiles (ExcursionLimit, InletMinGoodTemp, InletMaxOOSTemp, OutletMaxLeakingTemp, OutletMaxGoodTemp, OutletMaxOOSTemp) " +
+                        "VALUES (@ExcursionLimit, @InletMinGoodTemp, @InletMaxOOSTemp, @OutletMaxLeakingTemp, @OutletMaxGoodTemp, @OutletMaxOOSTemp)", connection);
+                command.Parameters.AddWithValue("@ExcursionLimit", Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMExcursionLimit_DropDownList.SelectedValue));
+                command.Parameters.AddWithValue("@InletMinGoodTemp", Microsoft.VisualBasic.CompilerServices.Conversions.ToDecimal(this.WSTMInletMinGoodTemp_TextBox.Text));
+                command.Parameters.AddWithValue("@InletMaxOOSTemp", Microsoft.VisualBasic.CompilerServices.Conversions.ToDecimal(this.WSTMInletMaxOOSTemp_TextBox.Text));
+                command.Parameters.AddWithValue("@OutletMaxLeakingTemp", Microsoft.VisualBasic.CompilerServices.Conversions.ToDecimal(this.WSTMOutletMaxLeakingTemp_TextBox.Text));
+                command.Parameters.AddWithValue("@OutletMaxGoodTemp", Microsoft.VisualBasic.CompilerServices.Conversions.ToDecimal(this.WSTMOutletMaxGoodTemp_TextBox.Text));
+                command.Parameters.AddWithValue("@OutletMaxOOSTemp", Microsoft.VisualBasic.CompilerServices.Conversions.ToDecimal(this.WSTMOutletMaxOOSTemp_TextBox.Text));
+                command.ExecuteNonQuery();
+                command = new Mono.Data.Sqlite.SqliteCommand("UPDATE WSTMDevices SET AlarmProfileID = last_insert_rowid() WHERE DeviceID = @DeviceID", connection);
+                command.Parameters.AddWithValue("@DeviceID", deviceId);
+                command.ExecuteNonQuery();
+            }
+            this.UpdateWSTMDevice();
+        }
+        catch (System.Exception caught) {
+            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(caught);
+            System.Exception ex = caught;
+            this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
+            this.ErrorDisplay_Label.Text = this.globalObject.Error_Message;
+            Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
+        }
+    }
+
+    /// <summary>
+    /// Deletes the selected alarm profile; the devices that used it go back to the default profile
+    /// 1, which is never deleted. The list is shown again with the device's profile selected.
+    /// </summary>
+    protected void WSTMAlarmProfileDelete_Button_Click(object sender, System.EventArgs e) {
+        try {
+            int alarmProfileId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMAlarmProfile_DropDownList.SelectedValue);
+            if ((alarmProfileId == 1)) {
+                this.ErrorDisplay_Label.Text = "Alarm Profile 1 is the default profile and cannot be deleted.";
+                return ;
+            }
+            using (Mono.Data.Sqlite.SqliteConnection connection = this.OpenConnection()) {
+                Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("UPDATE WSTMDevices SET AlarmProfileID = 1 WHERE AlarmProfileID = @AlarmProfileID; " +
+                        "DELETE FROM AlarmProfiles WHERE AlarmProfileID = @AlarmProfileID", connection);
+                command.Parameters.AddWithValue("@AlarmProfileID", alarmProfileId);
+                command.ExecuteNonQuery();
+            }
+            this.UpdateWSTMDevice();
+        }
+        catch (System.Exception caught) {
+            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(caught);
+            System.Exception ex = caught;
+            this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
             this.ErrorDisplay_Label.Text = this.globalObject.Error_Message;
             Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
         }
