@@ -3,6 +3,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>Node Details</title>
     <style type="text/css">
         .Tab { padding: 4px 16px; border: 1px solid #888; margin-right: 2px; color: #000; text-decoration: none; }

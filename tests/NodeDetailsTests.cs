@@ -32,12 +32,13 @@ public class NodeDetailsTests {
 
     static string Error(string page) => Regex.Match(page, "id=\"ErrorDisplay_Label\"[^>]*>([^<]*)<").Groups[1].Value;
     static string Tabs(string page) => Regex.Match(page, "<div id=\"TabStrip1\".*?</div>").Value;
-    static string Selected(string page, string list) =>
-        Regex.Match(page, "name=\"" + list + "\".*?selected=\"selected\" value=\"([^\"]*)\"", RegexOptions.Singleline).Groups[1].Value;
-    static string Options(string page, string list) => string.Join(" ", System.Linq.Enumerable.Select(
-        Regex.Matches(Regex.Match(page, "name=\"" + list + "\".*?</select>", RegexOptions.Singleline).Value, "value=\"([^\"]*)\""), m => m.Groups[1].Value));
+    static string List(string page, string list) => Regex.Match(page, "name=\"" + list + "\".*?</select>", RegexOptions.Singleline).Value;
+    static string Selected(string page, string list) => Regex.Match(List(page, list), "selected=\"selected\" value=\"([^\"]*)\"").Groups[1].Value;
+    static string Options(string page, string list) =>
+        string.Join(" ", System.Linq.Enumerable.Select(Regex.Matches(List(page, list), "value=\"([^\"]*)\""), m => m.Groups[1].Value));
     static string Text(string page, string box) => Regex.Match(page, "value=\"([^\"]*)\" name=\"" + box + "\"").Groups[1].Value;
     static string Radio(string page, string id) => Regex.Match(page, "<input id=\"" + id + "\"[^>]*>").Value;
+    static string CheckedAndEnabled(string id) => "<input id=\"" + id + "\" type=\"radio\" name=\"InputType\" value=\"" + id + "\" checked=\"checked\" />";
     static string Limits(string page) => string.Join(" ", Selected(page, "WSTMExcursionLimit_DropDownList"), Text(page, "WSTMInletMinGoodTemp_TextBox"),
         Text(page, "WSTMInletMaxOOSTemp_TextBox"), Text(page, "WSTMOutletMaxLeakingTemp_TextBox"), Text(page, "WSTMOutletMaxGoodTemp_TextBox"), Text(page, "WSTMOutletMaxOOSTemp_TextBox"));
 
@@ -56,8 +57,7 @@ public class NodeDetailsTests {
         Assert.Equal(panels, string.Join(" ", System.Linq.Enumerable.Select(shown, m => m.Groups[1].Value + ":" + m.Groups[2].Value)));
         Assert.Equal(details, Options(page, "DeviceDetail_DropDownList"));
         Assert.Equal(enabled == "WTRType", page.Contains("name=\"WTRType_DropDownList\" id="));
-        if (enabled.EndsWith("RadioButton")) Assert.Matches("checked=\"checked\" />$", Radio(page, enabled));
-        if (enabled.EndsWith("RadioButton")) Assert.DoesNotContain("disabled", Radio(page, enabled));
+        if (enabled.EndsWith("RadioButton")) Assert.Equal(CheckedAndEnabled(enabled), Radio(page, enabled));
     }
 
     [Fact]
@@ -68,16 +68,17 @@ public class NodeDetailsTests {
     [Fact]
     public void WtrNodeShowsWtrCheckedEnabledAnd20mA() {
         string page = Get("NodeID=1&DeviceDetail=WTR");
-        Assert.Equal("<input id=\"WTR_RadioButton\" type=\"radio\" name=\"InputType\" value=\"WTR_RadioButton\" checked=\"checked\" />", Radio(page, "WTR_RadioButton"));
+        Assert.Equal(CheckedAndEnabled("WTR_RadioButton"), Radio(page, "WTR_RadioButton"));
         Assert.Equal("20.64", Selected(page, "WTRType_DropDownList"));
         Assert.Equal("WTR", Selected(page, "DeviceDetail_DropDownList"));
+        Assert.Contains("name=\"DeviceDetail_DropDownList\" id=", page);
     }
 
     [Fact]
     public void UpsNodeShowsUpsCheckedAndEnabled() {
         string page = Get("NodeID=2&DeviceDetail=UPS");
-        Assert.Equal("<input id=\"UPS_RadioButton\" type=\"radio\" name=\"InputType\" value=\"UPS_RadioButton\" checked=\"checked\" />", Radio(page, "UPS_RadioButton"));
-        Assert.Equal(">WBM</a></div>", Tabs(page).Substring(Tabs(page).Length - 14));
+        Assert.Equal(CheckedAndEnabled("UPS_RadioButton"), Radio(page, "UPS_RadioButton"));
+        Assert.EndsWith(">WBM</a></div>", Tabs(page));
     }
 
     [Fact]
