@@ -483,9 +483,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
     /// </summary>
     protected void Page_Load(object sender, System.EventArgs e) {
         try {
-            string deviceDetail;
-            string deviceList = "";
-            deviceDetail = "";
+            string deviceDetail = "";
             if (!this.Page.IsPostBack) {
                 if ((Request.QueryString["DeviceDetail"] != null)) {
                     deviceDetail = Request.QueryString["DeviceDetail"];
@@ -499,8 +497,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                     this.Panel2.Visible = false;
                     // Items[0] is the device tab, whose caption is renamed per device type.
                     // Items[1] is the WSTM tab.
-                    Syncfusion.Web.UI.WebControls.Tools.TabStripItem wgrTab = this.TabStrip1.Items[0];
-                    wgrTab.Text = "WGR";
+                    this.TabStrip1.Items[0].Text = "WGR";
                 }
                 else {
                     if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WTR", false) == 0)) {
@@ -510,8 +507,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                         this.Panel2.Style["top"] = "274px";
                         this.Panel4.Visible = false;
                         this.Panel5.Visible = false;
-                        Syncfusion.Web.UI.WebControls.Tools.TabStripItem wtrTab = this.TabStrip1.Items[0];
-                        wtrTab.Text = "WTR";
+                        this.TabStrip1.Items[0].Text = "WTR";
                         // The detail list is cut down to the single entry that fits this device
                         // type.
                         this.DeviceDetail_DropDownList.Items.Clear();
@@ -521,8 +517,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                         if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WGR/WTR", false) == 0)) {
                             this.Panel2.Style["top"] = "340px";
                             this.Panel5.Visible = false;
-                            Syncfusion.Web.UI.WebControls.Tools.TabStripItem combinedTab = this.TabStrip1.Items[0];
-                            combinedTab.Text = "WGR/WTR";
+                            this.TabStrip1.Items[0].Text = "WGR/WTR";
                             this.DeviceDetail_DropDownList.Items.Clear();
                             this.DeviceDetail_DropDownList.Items.Add("WTR");
                             // Only the combined WGR/WTR type turns on the WTR type choice.
@@ -533,8 +528,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                                 this.Panel2.Style["top"] = "274px";
                                 this.Panel4.Visible = false;
                                 this.Panel5.Visible = false;
-                                Syncfusion.Web.UI.WebControls.Tools.TabStripItem wfmTab = this.TabStrip1.Items[0];
-                                wfmTab.Text = "WFM";
+                                this.TabStrip1.Items[0].Text = "WFM";
                                 this.DeviceDetail_DropDownList.Items.Clear();
                                 this.DeviceDetail_DropDownList.Items.Add("WFM");
                                 // WFM reuses the WTR input controls, so the WTR radio button is
@@ -550,8 +544,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                                     this.Panel5.Style["top"] = "274px";
                                     this.Panel4.Visible = false;
                                     this.Panel2.Visible = false;
-                                    Syncfusion.Web.UI.WebControls.Tools.TabStripItem wbmTab = this.TabStrip1.Items[0];
-                                    wbmTab.Text = "WBM";
+                                    this.TabStrip1.Items[0].Text = "WBM";
                                     // The three radio buttons are set explicitly so that only UPS
                                     // is checked, whatever the markup default is.
                                     this.UPS_RadioButton.Checked = true;
@@ -566,27 +559,24 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                 // The WSTM tab is selected on its own only when the installed device list names
                 // WSTM and the request asks for WSTM. The & evaluates both sides, so the device
                 // list is searched on every first request.
-                deviceList = this.globalObject.GetDeviceList();
+                string deviceList = this.globalObject.GetDeviceList();
                 if ((deviceList.Contains("WSTM") 
                             & (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WSTM", false) == 0))) {
-                    Syncfusion.Web.UI.WebControls.Tools.TabStripItem wstmTab = this.TabStrip1.Items[1];
-                    this.TabStrip1.SelectedItem = wstmTab;
+                    this.TabStrip1.SelectedItem = this.TabStrip1.Items[1];
                     // The device tab is hidden, so only the WSTM tab shows.
                     this.TabStrip1.Items[0].Visible = false;
                 }
                 else {
                     // With no DeviceDetail, both tabs stay visible and the device tab is selected.
                     if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "", false) == 0)) {
-                        Syncfusion.Web.UI.WebControls.Tools.TabStripItem firstTab = this.TabStrip1.Items[0];
-                        this.TabStrip1.SelectedItem = firstTab;
+                        this.TabStrip1.SelectedItem = this.TabStrip1.Items[0];
                     }
                     else {
                         // This test excludes WSTM requests made when the device list lacks WSTM.
                         // Those requests keep both tabs and the default selection, yet the load
                         // step below still takes the WSTM path.
                         if ((Microsoft.VisualBasic.CompilerServices.Operators.CompareString(deviceDetail, "WSTM", false) != 0)) {
-                            Syncfusion.Web.UI.WebControls.Tools.TabStripItem deviceTab = this.TabStrip1.Items[0];
-                            this.TabStrip1.SelectedItem = deviceTab;
+                            this.TabStrip1.SelectedItem = this.TabStrip1.Items[0];
                             this.TabStrip1.Items[1].Visible = false;
                         }
                     }
@@ -628,11 +618,10 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                 }
             }
         }
-        catch (System.Exception caught) {
+        catch (System.Exception ex) {
             // SetProjectError records the exception in the Visual Basic Err object.
             // ClearProjectError below resets it once the error has been logged and shown.
-            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(caught);
-            System.Exception ex = caught;
+            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
             this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
             // The user sees the generic message from globalObject, not the exception text, which
             // goes only to the log.
@@ -780,9 +769,8 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
             }
             this.UpdateWSTMDevice();
         }
-        catch (System.Exception caught) {
-            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(caught);
-            System.Exception ex = caught;
+        catch (System.Exception ex) {
+            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
             this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
             this.ErrorDisplay_Label.Text = this.globalObject.Error_Message;
             Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
@@ -808,9 +796,8 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
             }
             this.UpdateWSTMDevice();
         }
-        catch (System.Exception caught) {
-            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(caught);
-            System.Exception ex = caught;
+        catch (System.Exception ex) {
+            Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
             this.globalObject.Log(ex.Message, "WGRWebApp", ModuleName);
             this.ErrorDisplay_Label.Text = this.globalObject.Error_Message;
             Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
