@@ -456,25 +456,24 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
     }
 
     /// <summary>
-    /// The decimal constructor takes the low, mid and high 32-bit words, the sign and the scale.
-    /// 1035 at scale 2 is 10.35.
+    /// The full scale of the 10V WTR type.
     /// </summary>
-    private static readonly decimal WTR_10V = new decimal(1035, 0, 0, false, ((byte)(2)));
+    private static readonly decimal WTR_10V = 10.35m;
 
     /// <summary>
-    /// 516 at scale 2 is 5.16.
+    /// The full scale of the 5V WTR type.
     /// </summary>
-    private static readonly decimal WTR_5V = new decimal(516, 0, 0, false, ((byte)(2)));
+    private static readonly decimal WTR_5V = 5.16m;
 
     /// <summary>
-    /// 2064 at scale 2 is 20.64.
+    /// The full scale of the 20mA WTR type.
     /// </summary>
-    private static readonly decimal WTR_20mA = new decimal(2064, 0, 0, false, ((byte)(2)));
+    private static readonly decimal WTR_20mA = 20.64m;
 
     /// <summary>
-    /// 416 at scale 2 is 4.16.
+    /// The full scale of the OPT1/2 WTR type.
     /// </summary>
-    private static readonly decimal WTR_OPT1_2 = new decimal(416, 0, 0, false, ((byte)(2)));
+    private static readonly decimal WTR_OPT1_2 = 4.16m;
 
     /// <summary>
     /// Page setup runs only on the first request. Postbacks skip the branch and rely on the control
