@@ -608,7 +608,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
                 int alarmProfileId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMAlarmProfile_DropDownList.SelectedValue);
                 int deviceId = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(this.WSTMDeviceID_TextBox.Text);
                 // Profile 1 never gets the confirmation prompt, even when other devices share it.
-                if ((this.IsAlarmProfileUsedByDevice(alarmProfileId, deviceId) 
+                if ((this.IsAlarmProfileUsedByOtherDevices(alarmProfileId, deviceId) 
                             && (alarmProfileId != 1))) {
                     // The returned confirm value decides the postback. Cancel returns false and
                     // stops the server click from firing.
@@ -734,7 +734,7 @@ public partial class NodeDetails : System.Web.UI.Page, System.Web.SessionState.I
     /// <summary>
     /// True when a device other than deviceId uses the alarm profile.
     /// </summary>
-    private bool IsAlarmProfileUsedByDevice(int alarmProfileId, int deviceId) {
+    private bool IsAlarmProfileUsedByOtherDevices(int alarmProfileId, int deviceId) {
         using (Mono.Data.Sqlite.SqliteConnection connection = this.OpenConnection()) {
             Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("SELECT COUNT(*) FROM WSTMDevices WHERE AlarmProfileID = @AlarmProfileID AND DeviceID <> @DeviceID", connection);
             command.Parameters.AddWithValue("@AlarmProfileID", alarmProfileId);
